@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 using System.Runtime.InteropServices;
@@ -11,6 +12,308 @@ namespace GenericHid
 {
     public partial class FrmMain : Form
     {
+        /// <summary>
+        /// The open main window, for the settings dialog and the device code.
+        /// </summary>
+        public static FrmMain MainForm;
+        internal Language currentlan = new Language();
+        private HidDevice MyHid = new HidDevice();
+        private DeviceManagement MyDeviceManagement = new DeviceManagement();
+        private Thread myThread;
+        private bool endthread;
+        private bool firstPnP = true;
+        private bool myDeviceDetected;
+        private string myDevicePathName;
+        private string myDevicePathOutput;
+        private List<string> devicePathNameList = new List<string>();
+        private SafeFileHandle hidHandle;
+        private SafeFileHandle readHandle;
+        private SafeFileHandle writeHandle;
+        private int myVendorID;
+        private int myProductID;
+        private string hidUsage;
+        private IntPtr deviceNotificationHandle;
+        private Mouse myCurrentMouseType;
+        private IntPtr MainHandle;
+        internal bool flag_wheelpointer;
+        private int CurrentPower;
+        private int TempBatte;
+        private int TempCount;
+        private int BatterySave;
+        private int modeKey;
+        // mouse.dat holds AllSave = { { _conKeyVar, krAllInOne } }: the 70 settings slots, and a
+        // list of KeyRecord macros for each of the 8 buttons.
+        private ArrayList AllSave = new ArrayList();
+        private List<int> _conKeyVar;
+        private ArrayList krAllInOne;
+        private bool[] boolKeyPress = new bool[8];
+        private intvp[] IntVidPid = { new intvp(0x1D57, 0x103A), new intvp(0x1D57, 0x103B) };
+        private bool IsWindows8Later;
+        private int EdgeThreadID;
+        private SetupForm mySetupForm;
+
+        private const int WM_DEVICECHANGE = 0x0219;
+        // The program's own message; the reader thread posts it for each wheel step.
+        private const int WM_MYCOSTOM = 0x400 + 101;
+        // Equal to DBT_DEVICEARRIVAL, which OnDeviceChange compares it with.
+        private const int MouseEvent_Absolute = 0x8000;
+        // Report bits of the tilt wheel (left, right) and of the launch key.
+        private const int MouseEvent_MiddleDown = 0x20;
+        private const int MouseEvent_MiddleUp = 0x40;
+        private const int MousseEvent_XDown = 0x80;
+        // WM_KEYDOWN: sent before WM_KEYUP to scroll a browser pane with the arrow keys.
+        private const int MousseEvent_XUp = 0x100;
+
+        // Window styles (the low 32 bits of GWL_STYLE) that the wheel and tilt code looks for.
+        // WS_CHILD | WS_VISIBLE | WS_CLIPSIBLINGS | WS_CLIPCHILDREN: a browser's page pane.
+        private const uint IExplorer = 0x56000000;
+        // WS_OVERLAPPEDWINDOW | WS_VISIBLE | WS_CLIPSIBLINGS | WS_CLIPCHILDREN: its frame window.
+        private const uint ProExplorerWindowStyle = 0x16CF0000;
+        // WS_CHILD | WS_VISIBLE with SBS_HORZ: a horizontal scroll bar control.
+        private const uint HSCROLLBAR = 0x50000000;
+        // WS_CHILD | WS_VISIBLE | WS_CLIPSIBLINGS | WS_HSCROLL | WS_VSCROLL: a spreadsheet grid.
+        private const uint EXCEL07 = 0x54300000;
+        // WS_CHILD | WS_VISIBLE | WS_CLIPSIBLINGS | WS_CLIPCHILDREN | WS_HSCROLL | WS_VSCROLL: an
+        // MDI client area.
+        private const uint MDCLIENT = 0x56300000;
+
+        [DllImport("user32.dll")]
+        private static extern int ShowWindow(IntPtr hWnd, int nCmdShow);
+
+        [DllImport("user32.dll")]
+        private static extern IntPtr GetForegroundWindow();
+
+        [DllImport("user32.dll")]
+        private static extern int GetWindowThreadProcessId(IntPtr hWnd, out int lpdwProcessId);
+
+        public FrmMain()
+        {
+            InitializeComponent();
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == WM_DEVICECHANGE)
+            {
+                OnDeviceChange(m);
+            }
+            else if (m.Msg == WM_MYCOSTOM)
+            {
+                OnMyCOSTOM(m);
+            }
+
+            base.WndProc(ref m);
+        }
+
+        private void Startup()
+        {
+            InitializeDisplay();
+            GetLanguage();
+            LanguageName();
+            LoadSettings();
+            ShowSettings();
+            MainHandle = this.Handle;
+            if (!FindTheHid())
+            {
+                Notfind();
+            }
+        }
+
+        /// <summary>
+        /// Reads mouse.dat from the current directory; a missing or unreadable file gives the
+        /// factory values.
+        /// </summary>
+        private void LoadSettings()
+        {
+            try
+            {
+                AllSave = (ArrayList)FileToData.LoadFile("mouse.dat");
+                _conKeyVar = (List<int>)((ArrayList)AllSave[0])[0];
+                krAllInOne = (ArrayList)((ArrayList)AllSave[0])[1];
+                modeKey = _conKeyVar[(int)FileIO.KeyEnum.Mouse_WheelDown_64];
+            }
+            catch (Exception)
+            {
+                DefaultSettings();
+            }
+        }
+
+        /// <summary>
+        /// Slots 0..7 the button functions, 10..18 the settings dialog's values, the rest 0, and
+        /// no macros.
+        /// </summary>
+        private void DefaultSettings()
+        {
+            int[] factory = { (int)FileIO.KeyEnum.Mouse_LeftClick, (int)FileIO.KeyEnum.Mouse_MiddleClick, (int)FileIO.KeyEnum.Mouse_RightClick, (int)FileIO.KeyEnum.Mouse_PageBackward, (int)FileIO.KeyEnum.Mouse_PageForward, (int)FileIO.KeyEnum.Mouse_Scroll, (int)FileIO.KeyEnum.Mouse_ScrollUD, (int)FileIO.KeyEnum.Hot_Key, 0, 0, 10, 10, 10, 5, 5, 3, 7, 2, 3 };
+            _conKeyVar = new List<int>(factory);
+            _conKeyVar.AddRange(new int[70 - factory.Length]);
+
+            krAllInOne = new ArrayList();
+            for (int i = 0; i < boolKeyPress.Length; i++)
+            {
+                krAllInOne.Add(new ArrayList());
+            }
+
+            AllSave = new ArrayList { new ArrayList { _conKeyVar, krAllInOne } };
+        }
+
+        /// <summary>
+        /// comb1..comb6 show slots 1..6; slots 0 and 7 keep their functions.
+        /// </summary>
+        private void ShowSettings()
+        {
+            comb1.SelectedIndex = _conKeyVar[1];
+            comb2.SelectedIndex = _conKeyVar[2];
+            comb3.SelectedIndex = _conKeyVar[3];
+            comb4.SelectedIndex = _conKeyVar[4];
+            comb5.SelectedIndex = _conKeyVar[5];
+            comb6.SelectedIndex = _conKeyVar[6];
+        }
+
+        private void btnApply_Click(object sender, EventArgs e)
+        {
+            _conKeyVar[1] = comb1.SelectedIndex;
+            _conKeyVar[2] = comb2.SelectedIndex;
+            _conKeyVar[3] = comb3.SelectedIndex;
+            _conKeyVar[4] = comb4.SelectedIndex;
+            _conKeyVar[5] = comb5.SelectedIndex;
+            _conKeyVar[6] = comb6.SelectedIndex;
+            SetupForm.SetMouseSpeed(_conKeyVar[13]);
+            SetupForm.SetWheel(_conKeyVar[15]);
+            SetDoubleClick(_conKeyVar[16]);
+            FileIO.SystemParametersInfo(FileIO.SPI_SETWHEELSCROLLCHARS, _conKeyVar[18], 0, 3);
+            SaveFile();
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            btnApply_Click(sender, e);
+            this.Hide();
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            LoadSettings();
+            ShowSettings();
+            this.Hide();
+        }
+
+        private void btnRestore_Click(object sender, EventArgs e)
+        {
+            DefaultSettings();
+            ShowSettings();
+        }
+
+        /// <summary>
+        /// Opens the settings dialog on the settings, modeless, beside this window.
+        /// </summary>
+        private void btnSetupForm_Click(object sender, EventArgs e)
+        {
+            if (mySetupForm == null || mySetupForm.IsDisposed)
+            {
+                mySetupForm = new SetupForm(_conKeyVar);
+                mySetupForm.Location = new Point(this.Right, this.Top);
+            }
+
+            mySetupForm.Show();
+        }
+
+        /// <summary>
+        /// Takes the settings dialog's values into slots 10..18 as it closes. Its scroll handlers
+        /// change only MouseSpeed, Wheel and DoubleClickValue, so those give slots 13, 15 and 16.
+        /// </summary>
+        public void ReveData(int[] data)
+        {
+            for (int i = 0; i < data.Length; i++)
+            {
+                _conKeyVar[10 + i] = data[i];
+            }
+
+            _conKeyVar[13] = mySetupForm.MouseSpeed;
+            _conKeyVar[15] = mySetupForm.Wheel;
+            _conKeyVar[16] = mySetupForm.DoubleClickValue;
+        }
+
+        private void CloseAdvSepForm()
+        {
+            if (mySetupForm != null && !mySetupForm.IsDisposed)
+            {
+                mySetupForm.Close();
+            }
+        }
+
+        private void CloseAdvSepFormMin()
+        {
+            CloseAdvSepForm();
+        }
+
+        /// <summary>
+        /// Bar value 0 is the fastest double click and 10 the slowest: 200 to 900 ms.
+        /// </summary>
+        public void SetDoubleClick(int doubleClickValue)
+        {
+            FileIO.SetDoubleClickTime(200 + 70 * doubleClickValue);
+        }
+
+        private void ShowMainForm()
+        {
+            this.Show();
+            this.WindowState = FormWindowState.Normal;
+            this.Activate();
+        }
+
+        private void MenuOpen_Click(object sender, EventArgs e)
+        {
+            ShowMainForm();
+        }
+
+        private void MenuExitApp_Click(object sender, EventArgs e)
+        {
+            CloseAdvSepForm();
+            Close();
+        }
+
+        private void ExitForm()
+        {
+            Application.Exit();
+        }
+
+        /// <summary>
+        /// Shows on the tray icon that no mouse is connected.
+        /// </summary>
+        private void Notfind()
+        {
+            MyNotifyIcon.Icon = global::GenericHid.Properties.Resources.NotfindIco;
+        }
+
+        /// <summary>
+        /// Each second: the wireless mouse's battery level from feature report 6 (byte 1, 0..100);
+        /// for the wired mouse the application icon on the tray.
+        /// </summary>
+        private void timerDriver_Tick(object sender, EventArgs e)
+        {
+            if (!myDeviceDetected)
+            {
+                return;
+            }
+
+            if (myCurrentMouseType == Mouse.MA960U_无线)
+            {
+                byte[] featureReport = new byte[65];
+                featureReport[0] = 6;
+                if (HidDevice.HidD_GetFeature(writeHandle, featureReport, featureReport.Length))
+                {
+                    CurrentPower = featureReport[1];
+                    DisPlayBattery(true);
+                    BatteryShow(CurrentPower);
+                }
+            }
+            else
+            {
+                MyNotifyIcon.Icon = global::GenericHid.Properties.Resources.Icon1;
+            }
+        }
+
         /// <summary>
         /// Nothing is done on closing, so the form closes without any step of its own here.
         /// </summary>

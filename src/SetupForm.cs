@@ -243,7 +243,7 @@ namespace GenericHid
         /// 实时设置鼠标速度，SPI_SET
         /// </summary>
         /// <param name="i"></param>
-        public void SetMouseSpeed(int i)
+        public static void SetMouseSpeed(int i)
         {
             // Bar values 1..10 become 2..20; for example, 5 becomes 10.
             int speed = i * 2;
@@ -281,7 +281,7 @@ namespace GenericHid
         /// 设置鼠标滚轮
         /// </summary>
         /// <param name="Wheell"></param>
-        public void SetWheel(int Wheell)
+        public static void SetWheel(int Wheell)
         {
             int W1 = Wheell;
             FileIO.SystemParametersInfo(105, W1, ref W1, 3);
