@@ -514,6 +514,11 @@ int ShowWindow(uintptr_t hwnd, int cmd)
 void *RegisterDeviceNotification(uintptr_t hwnd, void *filter, int flags)
 {
     pthread_mutex_lock(&lock);
+    for (int i = 0; i < 16; i++) /* a window that asks again keeps its one registration */
+        if (windows[i] == hwnd) {
+            pthread_mutex_unlock(&lock);
+            return &windows[i];
+        }
     for (int i = 0; i < 16; i++) {
         if (windows[i]) continue;
         windows[i] = hwnd;
