@@ -9,6 +9,8 @@ namespace GenericHid
     /// </summary>
     internal static class AutoRunCmd
     {
+        internal const string SettingsKey = "Software\\M960\\Pelvitia Mouse M960\\Settings";
+
         /// <summary>
         /// Starts the program named by the AUTORUN value under the settings key that GetLanguage
         /// reads; with no such value nothing happens.
@@ -17,7 +19,7 @@ namespace GenericHid
         {
             try
             {
-                using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\M960\\Pelvitia Mouse M960\\Settings"))
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(SettingsKey))
                 {
                     object path = key.GetValue("AUTORUN");
                     if (path != null)

@@ -22,6 +22,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <sys/mman.h>
 #include <sys/stat.h>
 #include <time.h>
 #include <unistd.h>
@@ -141,15 +142,24 @@ static void message(const char *what, uintptr_t hwnd, unsigned msg, long wparam,
     if (hwnd && hwnd != FAKE_WINDOW) deliver(hwnd, msg, wparam, lparam);
 }
 
-/* WM_DEVICECHANGE for each mouse interface to every registered window. */
+/* WM_DEVICECHANGE for each mouse interface to every registered window. An X11 ClientMessage
+ * carries 32 bits a value, so lParam points into a ring of buffers mapped below 2 GB. */
 static void notify(long event, const char **paths, int n)
 {
+    static unsigned char *ring;
+    static int next;
+    if (!ring) {
+        ring = mmap((void *)0x20000000, 64 * 256, PROT_READ | PROT_WRITE,
+                    MAP_PRIVATE | MAP_ANONYMOUS | MAP_FIXED_NOREPLACE, -1, 0);
+        if (ring == MAP_FAILED) { ring = NULL; return; }
+    }
     for (int w = 0; w < 16; w++) {
         if (!windows[w]) continue;
         for (int i = 0; i < n; i++) {
             if (paths[i] == OTHER_PATH) continue;
             size_t len = strlen(paths[i]) + 1;
-            unsigned char *b = calloc(1, 28 + len); /* kept: the window reads it later */
+            unsigned char *b = ring + 256 * (next++ % 64);
+            memset(b, 0, 256);
             *(int *)b = (int)(28 + len);
             *(int *)(b + 4) = 5; /* DBT_DEVTYP_DEVICEINTERFACE */
             memcpy(b + 12, hid_guid, 16);
