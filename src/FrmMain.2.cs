@@ -546,16 +546,16 @@ namespace GenericHid
                                 case (int)KeyAction.Media_Copy:
                                     {
                                         FileIO.keybd_event(17, FileIO.MapVirtualKey(17, 0), 0, 0);
-                                        FileIO.keybd_event(88, FileIO.MapVirtualKey(88, 0), 0, 0);
-                                        FileIO.keybd_event(88, FileIO.MapVirtualKey(88, 0), FileIO.KEYEVENTF_KEYUP, 0);
+                                        FileIO.keybd_event(67, FileIO.MapVirtualKey(67, 0), 0, 0);
+                                        FileIO.keybd_event(67, FileIO.MapVirtualKey(67, 0), FileIO.KEYEVENTF_KEYUP, 0);
                                         FileIO.keybd_event(17, FileIO.MapVirtualKey(17, 0), FileIO.KEYEVENTF_KEYUP, 0);
                                         break;
                                     }
                                 case (int)KeyAction.Media_Cut:
                                     {
                                         FileIO.keybd_event(17, FileIO.MapVirtualKey(17, 0), 0, 0);
-                                        FileIO.keybd_event(67, FileIO.MapVirtualKey(67, 0), 0, 0);
-                                        FileIO.keybd_event(67, FileIO.MapVirtualKey(67, 0), FileIO.KEYEVENTF_KEYUP, 0);
+                                        FileIO.keybd_event(88, FileIO.MapVirtualKey(88, 0), 0, 0);
+                                        FileIO.keybd_event(88, FileIO.MapVirtualKey(88, 0), FileIO.KEYEVENTF_KEYUP, 0);
                                         FileIO.keybd_event(17, FileIO.MapVirtualKey(17, 0), FileIO.KEYEVENTF_KEYUP, 0);
                                         break;
                                     }
@@ -600,8 +600,8 @@ namespace GenericHid
                                 case (int)KeyAction.Media_Find:
                                     {
                                         FileIO.keybd_event(17, FileIO.MapVirtualKey(17, 0), 0, 0);
-                                        FileIO.keybd_event(78, FileIO.MapVirtualKey(78, 0), 0, 0);
-                                        FileIO.keybd_event(78, FileIO.MapVirtualKey(78, 0), FileIO.KEYEVENTF_KEYUP, 0);
+                                        FileIO.keybd_event(70, FileIO.MapVirtualKey(70, 0), 0, 0);
+                                        FileIO.keybd_event(70, FileIO.MapVirtualKey(70, 0), FileIO.KEYEVENTF_KEYUP, 0);
                                         FileIO.keybd_event(17, FileIO.MapVirtualKey(17, 0), FileIO.KEYEVENTF_KEYUP, 0);
                                         break;
                                     }
@@ -742,20 +742,20 @@ namespace GenericHid
                                     }
                                 case (int)KeyAction.Media_Next:
                                     {
-                                        FileIO.keybd_event(177, FileIO.MapVirtualKey(177, 0), FileIO.KEYEVENTF_EXTENDEDKEY, 0);
-                                        FileIO.keybd_event(177, FileIO.MapVirtualKey(177, 0), FileIO.KEYEVENTF_EXTENDEDKEY | FileIO.KEYEVENTF_KEYUP, 0);
-                                        break;
-                                    }
-                                case (int)KeyAction.Media_Prior:
-                                    {
                                         FileIO.keybd_event(176, FileIO.MapVirtualKey(176, 0), FileIO.KEYEVENTF_EXTENDEDKEY, 0);
                                         FileIO.keybd_event(176, FileIO.MapVirtualKey(176, 0), FileIO.KEYEVENTF_EXTENDEDKEY | FileIO.KEYEVENTF_KEYUP, 0);
                                         break;
                                     }
+                                case (int)KeyAction.Media_Prior:
+                                    {
+                                        FileIO.keybd_event(177, FileIO.MapVirtualKey(177, 0), FileIO.KEYEVENTF_EXTENDEDKEY, 0);
+                                        FileIO.keybd_event(177, FileIO.MapVirtualKey(177, 0), FileIO.KEYEVENTF_EXTENDEDKEY | FileIO.KEYEVENTF_KEYUP, 0);
+                                        break;
+                                    }
                                 case (int)KeyAction.Media_Mute:
                                     {
-                                        FileIO.keybd_event(175, FileIO.MapVirtualKey(175, 0), FileIO.KEYEVENTF_EXTENDEDKEY, 0);
-                                        FileIO.keybd_event(175, FileIO.MapVirtualKey(175, 0), FileIO.KEYEVENTF_EXTENDEDKEY | FileIO.KEYEVENTF_KEYUP, 0);
+                                        FileIO.keybd_event(173, FileIO.MapVirtualKey(173, 0), FileIO.KEYEVENTF_EXTENDEDKEY, 0);
+                                        FileIO.keybd_event(173, FileIO.MapVirtualKey(173, 0), FileIO.KEYEVENTF_EXTENDEDKEY | FileIO.KEYEVENTF_KEYUP, 0);
                                         break;
                                     }
                                 case (int)KeyAction.Media_VolDown:
@@ -766,8 +766,8 @@ namespace GenericHid
                                     }
                                 case (int)KeyAction.Media_VolUp:
                                     {
-                                        FileIO.keybd_event(173, FileIO.MapVirtualKey(173, 0), FileIO.KEYEVENTF_EXTENDEDKEY, 0);
-                                        FileIO.keybd_event(173, FileIO.MapVirtualKey(173, 0), FileIO.KEYEVENTF_EXTENDEDKEY | FileIO.KEYEVENTF_KEYUP, 0);
+                                        FileIO.keybd_event(175, FileIO.MapVirtualKey(175, 0), FileIO.KEYEVENTF_EXTENDEDKEY, 0);
+                                        FileIO.keybd_event(175, FileIO.MapVirtualKey(175, 0), FileIO.KEYEVENTF_EXTENDEDKEY | FileIO.KEYEVENTF_KEYUP, 0);
                                         break;
                                     }
                                 case (int)KeyAction.User_Macro:

@@ -1131,6 +1131,10 @@ namespace GenericHid
                     outputBuffer[5] = 0;
                     outputBuffer[6] = 0;
                     outputBuffer[7] = 0;
+                    if (myCurrentMouseType == Mouse.MA960U_无线)
+                    {
+                        HidDevice.HidD_SetFeature(writeHandle, outputBuffer, outputBuffer.Length);
+                    }
                 }
             }
             catch (Exception)

@@ -1,0 +1,36 @@
+using NUnit.Framework;
+
+namespace GenericHid.Tests
+{
+    /// <summary>
+    /// Advanced actions and the wireless mouse's mode report, through the reader thread.
+    /// </summary>
+    public class ActionTests : ProgramTest
+    {
+        [TestCase(KeyAction.Media_Copy, "vk=67 flags=0x0")]
+        [TestCase(KeyAction.Media_Cut, "vk=88 flags=0x0")]
+        [TestCase(KeyAction.Media_Find, "vk=70 flags=0x0")]
+        [TestCase(KeyAction.Media_Next, "vk=176 flags=0x1")]
+        [TestCase(KeyAction.Media_Prior, "vk=177 flags=0x1")]
+        [TestCase(KeyAction.Media_Mute, "vk=173 flags=0x1")]
+        [TestCase(KeyAction.Media_VolUp, "vk=175 flags=0x1")]
+        public void AdvancedActionSendsItsKey(KeyAction action, string key)
+        {
+            Start();
+            Slots[1] = (int)FileIO.KeyEnum.Media_Center;
+            Slots[21] = (int)action;
+
+            Report(4);
+            WaitFor("keybd_event " + key);
+        }
+
+        [Test]
+        public void StoppingTheReaderTakesTheWirelessMouseOutOfItsMode()
+        {
+            Start();
+
+            form.Close();
+            Assert.That(Logged, Does.Contain("HidD_SetFeature 06 04 00 00 00 00 00 00"));
+        }
+    }
+}
