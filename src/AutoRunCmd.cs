@@ -9,8 +9,6 @@ namespace GenericHid
     /// </summary>
     internal static class AutoRunCmd
     {
-        internal const string SettingsKey = "Software\\M960\\Pelvitia Mouse M960\\Settings";
-
         /// <summary>
         /// Starts the program named by the AUTORUN value under the settings key that GetLanguage
         /// reads; with no such value nothing happens.
@@ -19,7 +17,7 @@ namespace GenericHid
         {
             try
             {
-                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(SettingsKey))
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(FrmMain.SettingsKey))
                 {
                     object path = key.GetValue("AUTORUN");
                     if (path != null)

@@ -76,6 +76,8 @@ namespace GenericHid
         // WS_CHILD | WS_VISIBLE | WS_CLIPSIBLINGS | WS_CLIPCHILDREN | WS_HSCROLL | WS_VSCROLL: an
         // MDI client area.
         private const uint MDCLIENT = 0x56300000;
+        // The settings key under HKEY_CURRENT_USER: LANGUAGE and AUTORUN are read from it.
+        internal const string SettingsKey = "Software\\M960\\Pelvitia Mouse M960\\Settings";
 
         [DllImport("user32.dll")]
         private static extern int ShowWindow(IntPtr hWnd, int nCmdShow);
@@ -334,7 +336,7 @@ namespace GenericHid
                 string lanc = null;
                 // The key is opened writable. If the key is missing, OpenSubKey returns null and
                 // the next line throws; the catch then picks the same fallback language.
-                key = Registry.CurrentUser.OpenSubKey("Software\\M960\\Pelvitia Mouse M960\\Settings", true);
+                key = Registry.CurrentUser.OpenSubKey(SettingsKey, true);
                 if (key.GetValue("LANGUAGE") != null)
                 {
                     lanc = key.GetValue("LANGUAGE").ToString();

@@ -129,7 +129,7 @@ namespace GenericHid.Tests
             string script = marker + ".sh";
             File.WriteAllText(script, "#!/bin/sh\ntouch " + marker + "\n");
             System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(AutoRunCmd.SettingsKey))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(FrmMain.SettingsKey))
             {
                 key.SetValue("AUTORUN", script);
             }
@@ -142,7 +142,7 @@ namespace GenericHid.Tests
             }
             finally
             {
-                Registry.CurrentUser.CreateSubKey(AutoRunCmd.SettingsKey).DeleteValue("AUTORUN");
+                Registry.CurrentUser.CreateSubKey(FrmMain.SettingsKey).DeleteValue("AUTORUN");
             }
         }
 

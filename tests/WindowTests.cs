@@ -119,7 +119,7 @@ namespace GenericHid.Tests
         [Test]
         public void Language2052GivesChineseCaptionsInBothWindows()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(AutoRunCmd.SettingsKey))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(FrmMain.SettingsKey))
             {
                 key.SetValue("LANGUAGE", "2052");
             }
@@ -137,7 +137,7 @@ namespace GenericHid.Tests
             }
             finally
             {
-                Registry.CurrentUser.CreateSubKey(AutoRunCmd.SettingsKey).DeleteValue("LANGUAGE");
+                Registry.CurrentUser.CreateSubKey(FrmMain.SettingsKey).DeleteValue("LANGUAGE");
             }
         }
 
