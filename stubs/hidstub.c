@@ -10,7 +10,8 @@
  *   HIDSTUB_LOG    where the lines go; stderr without it.
  *
  * Messages for the program's own windows go to them as Mono's WinForms reads posted messages: an
- * X11 ClientMessage of type _SWF_PostMessageAtom. Build: gcc -shared -fPIC hidstub.c -lX11 -lpthread
+ * X11 ClientMessage of type _SWF_PostMessageAtom. Build: gcc -shared -fPIC -Wl,-z,nodelete hidstub.c
+ * -lX11 -lpthread; nodelete keeps it loaded until the process ends, as its input thread runs till then.
  */
 #include <X11/Xlib.h>
 #include <ctype.h>
