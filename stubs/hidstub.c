@@ -8,6 +8,7 @@
  *   HIDSTUB_INPUT  a text file followed as it grows, one command a line: hex bytes (an input
  *                  report), unplug, plug, battery N, style 0xNNNNNNNN.
  *   HIDSTUB_LOG    where the lines go; stderr without it.
+ *   HIDSTUB_OUTPUT_FIRST  when set, the wireless model lists its output collection first.
  *
  * Messages for the program's own windows go to them as Mono's WinForms reads posted messages: an
  * X11 ClientMessage of type _SWF_PostMessageAtom. Build: gcc -shared -fPIC -Wl,-z,nodelete hidstub.c
@@ -94,7 +95,8 @@ static int interfaces(const char **paths)
 {
     int n = 0, pid = model();
     paths[n++] = OTHER_PATH;
-    if (present && pid == 0x103a) { paths[n++] = WIRELESS_IN; paths[n++] = WIRELESS_OUT; }
+    int out_first = getenv("HIDSTUB_OUTPUT_FIRST") != NULL; /* Windows may list either first */
+    if (present && pid == 0x103a) { paths[n++] = out_first ? WIRELESS_OUT : WIRELESS_IN; paths[n++] = out_first ? WIRELESS_IN : WIRELESS_OUT; }
     if (present && pid == 0x103b) paths[n++] = WIRED_PATH;
     return n;
 }
@@ -489,7 +491,8 @@ unsigned char MapVirtualKey(unsigned code, unsigned type) { return 0; }
 unsigned SendInput(unsigned n, const unsigned char *inputs, int size)
 {
     for (unsigned i = 0; i < n; i++)
-        say("SendInput type=%u flags=0x%x", *(const unsigned *)(inputs + i * size),
+        say("SendInput type=%u dx=%d dy=%d flags=0x%x", *(const unsigned *)(inputs + i * size),
+            *(const int *)(inputs + i * size + 8), *(const int *)(inputs + i * size + 12),
             *(const unsigned *)(inputs + i * size + 20));
     return n;
 }
