@@ -78,12 +78,12 @@ namespace GenericHid
             for (int i = 0; i < _setupData.Length; i++)
             {
                 // Only inputdata[10..18] are read, so the list needs at least 19 items.
-                // Out-of-range values are overwritten in the caller's list. Slot 6 is exempt
+                // Out-of-range values are overwritten in the caller's list. Slot 6 keeps a 0
                 // because the double-click bar has no Minimum of 1, so 0 is a valid position
                 // there.
                 if (inputdata[10 + i] < 1 || inputdata[10 + i] > 10)
                 {
-                    if (i != 6)
+                    if (i != 6 || inputdata[10 + i] != 0)
                     {
                         inputdata[10 + i] = 5;
                     }
@@ -145,6 +145,7 @@ namespace GenericHid
                 trackBarWinPt.Value = _setupData[3];
                 trackBarWheel.Value = _setupData[5];
                 trackBarDClick.Value = _setupData[6];
+                trackBarHori.Value = _setupData[8];
                 // Setting Checked fires the CheckedChanged handlers, which write back the same
                 // bit, so _setupData[7] keeps its value.
                 if ((_setupData[7] & 1) == 1)
@@ -311,7 +312,13 @@ namespace GenericHid
                 FileInfo F_bmp = new FileInfo(pbmp);//读取文件
                 if (F_bmp.Exists)
                 {
+                    // The replaced picture is disposed, which also lets go of its file.
+                    Image oldImage = pictureBoxTest.Image;
                     pictureBoxTest.Image = Image.FromFile(pbmp);
+                    if (oldImage != null)
+                    {
+                        oldImage.Dispose();
+                    }
                 }
             }
             catch (Exception)
@@ -400,13 +407,13 @@ namespace GenericHid
         private void btnclose_Click(object sender, EventArgs e)
         {
             // The scroll handlers update MouseSpeed, Wheel and DoubleClickValue, not slots 3, 5
-            // and 6. So this reapplies the values the form was opened with. It runs on a separate
-            // thread while Close continues.
+            // and 6. So this applies those fields, the values the closing hands back. It runs on a
+            // separate thread while Close continues.
             Thread mythread = new Thread(delegate()
             {
-                SetMouseSpeed(_setupData[3]);
-                SetWheel(_setupData[5]);
-                FrmMain.MainForm.SetDoubleClick(_setupData[6]);
+                SetMouseSpeed(MouseSpeed);
+                SetWheel(Wheel);
+                FrmMain.MainForm.SetDoubleClick(DoubleClickValue);
             });
 
             mythread.Start();

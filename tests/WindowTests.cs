@@ -79,11 +79,14 @@ namespace GenericHid.Tests
         public void SettingOpensTheDialogBesideAndItsValuesComeBackOnClose()
         {
             Start("none");
+            Slots[18] = 7;
 
             Click("btnSetupForm");
             SetupForm dialog = Get<SetupForm>(form, "mySetupForm");
             Assert.That(dialog.Visible, Is.True);
             Assert.That(dialog.Left, Is.EqualTo(form.Right));
+            Assert.That(Get<TrackBar>(dialog, "trackBarHori").Value, Is.EqualTo(7));
+            Assert.That(Get<Label>(dialog, "lbaNumber").Text, Is.EqualTo("7"));
             Move(dialog, "trackBarWinPt", 7);
             Move(dialog, "trackBarWheel", 8);
             Move(dialog, "trackBarDClick", 2);
@@ -93,6 +96,8 @@ namespace GenericHid.Tests
             Get<Button>(dialog, "btnclose").PerformClick();
             Assert.That(dialog.IsDisposed, Is.True);
             Assert.That(Slots.Skip(10).Take(9), Is.EqualTo(new[] { 10, 10, 10, 7, 5, 8, 2, 2, 6 }));
+            WaitFor("SetDoubleClickTime", 2);
+            Assert.That(Logged, Does.EndWith("SystemParametersInfo action=0x71 value=14\nSystemParametersInfo action=0x69 value=8\nSetDoubleClickTime 340\n"));
         }
 
         static void Move(SetupForm dialog, string bar, int value)
