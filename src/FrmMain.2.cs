@@ -153,8 +153,9 @@ namespace GenericHid
             FileIO.GetCursorPos(ref myPos);
              FileIO.MOUSEINPUT mInput = new FileIO.MOUSEINPUT()
             {
-                dx = myPos.X,
-                dy = myPos.Y,
+                // Absolute coordinates are normalized: 0 to 65535 across the primary screen.
+                dx = myPos.X * 65535 / (Screen.PrimaryScreen.Bounds.Width - 1),
+                dy = myPos.Y * 65535 / (Screen.PrimaryScreen.Bounds.Height - 1),
                 mouseData = 0,
                 dwFlags = FileIO.MOUSEEVENTF_ABSOLUTE | FileIO.MOUSEEVENTF_MOVE | FileIO.MOUSEEVENTF_LEFTDOWN | FileIO.MOUSEEVENTF_LEFTUP,
                 time = 0,
@@ -996,9 +997,9 @@ namespace GenericHid
 			try
 			{
 
-				// IsWindows8Later chooses Alt+Esc over Alt+Tab for window switching. If the check
-				// throws, the flag keeps its previous value.
-				if (MyHid.IsWindowsXpOrLater())
+				// IsWindows8Later chooses Alt+Esc over Alt+Tab for window switching; Windows 8 is
+				// version 6.2. If the check throws, the flag keeps its previous value.
+				if (Environment.OSVersion.Version >= new Version(6, 2))
 				{
 					IsWindows8Later = true;
 				}

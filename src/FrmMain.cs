@@ -523,6 +523,23 @@ namespace GenericHid
         /// </summary>
         private bool FindTheHid()
         {
+            // The reader thread has stopped, so the handles of an earlier search are closed before
+            // this one replaces them.
+            if (hidHandle != null)
+            {
+                hidHandle.Close();
+            }
+
+            if (readHandle != null)
+            {
+                readHandle.Close();
+            }
+
+            if (writeHandle != null)
+            {
+                writeHandle.Close();
+            }
+
             devicePathNameList.Clear();
             string devicePathName;
 
@@ -577,6 +594,14 @@ namespace GenericHid
                                                 }
 
                                                 break;
+                                            case 0x103A:
+                                                if (device.IndexOf("col05") > -1 & device.IndexOf(Convert.ToString(myProductID, 16)) > -1)
+                                                {
+                                                    myDeviceDetected = true;
+                                                    myDevicePathOutput = device;
+                                                }
+
+                                                break;
                                         }
                                     }
                                 }
@@ -591,6 +616,11 @@ namespace GenericHid
                         // The first call passes no buffer and only fills deviceInfoSetSize with
                         // the size required.
                         success = DeviceManagement.SetupDiGetDeviceInterfaceDetail(deviceInfoSet, ref deviceInterfaceData, IntPtr.Zero, 0, ref deviceInfoSetSize, IntPtr.Zero);
+                        if (deviceInterfaceDetailData != IntPtr.Zero)
+                        {
+                            Marshal.FreeHGlobal(deviceInterfaceDetailData);
+                        }
+
                         deviceInterfaceDetailData = Marshal.AllocHGlobal(deviceInfoSetSize);
                         // cbSize must be the size of the fixed part of
                         // SP_DEVICE_INTERFACE_DETAIL_DATA, not of the whole buffer. That is 8 in a
@@ -946,12 +976,13 @@ namespace GenericHid
 
                                 // Only a report of type 2 with no buttons held and the XDown bit
                                 // set in byte 2 starts the configured program. The call is
-                                // marshalled to the UI thread.
+                                // posted to the UI thread and not waited for, as the UI thread may
+                                // be joining this thread.
                                 if (inputReportBuffer[2] != 0 && inputReportBuffer[1] == 0 && inputReportBuffer[0] == 2)
                                 {
                                     if ((inputReportBuffer[2] & MousseEvent_XDown) == MousseEvent_XDown)
                                     {
-                                        this.Invoke(new EventHandler(delegate (object o, EventArgs e)
+                                        this.BeginInvoke(new EventHandler(delegate (object o, EventArgs e)
                                         {
                                             AutoRunCmd.autorunEXE();
                                         }));
@@ -1141,6 +1172,12 @@ namespace GenericHid
             }
             catch (Exception)
             {
+                // A throw between Monitor.Enter and Monitor.Exit ends the thread here; the lock is
+                // let go so that a later reader thread can take it.
+                if (Monitor.IsEntered(this))
+                {
+                    Monitor.Exit(this);
+                }
             }
         }
 

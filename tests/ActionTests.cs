@@ -1,9 +1,13 @@
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using NUnit.Framework;
 
 namespace GenericHid.Tests
 {
     /// <summary>
-    /// Advanced actions and the wireless mouse's mode report, through the reader thread.
+    /// Advanced actions and the wireless mouse's mode report, through the reader thread, and the
+    /// click through SendInput.
     /// </summary>
     public class ActionTests : ProgramTest
     {
@@ -22,6 +26,20 @@ namespace GenericHid.Tests
 
             Report(4);
             WaitFor("keybd_event " + key);
+        }
+
+        [Test]
+        public void ClickThroughSendInputLandsOnTheCursor()
+        {
+            Rectangle screen = Screen.PrimaryScreen.Bounds;
+
+            FrmMain.SendMouseClickDown();
+            Match sent = Regex.Match(Logged, "SendInput type=0 dx=(\\d+) dy=(\\d+) flags=0x8007");
+            Assert.That(sent.Success, Is.True, Logged);
+            // Absolute coordinates run from 0 to 65535 across the screen; the stand-in's cursor is
+            // at 400, 300.
+            Assert.That(int.Parse(sent.Groups[1].Value) * (screen.Width - 1) / 65535.0, Is.EqualTo(400).Within(0.5));
+            Assert.That(int.Parse(sent.Groups[2].Value) * (screen.Height - 1) / 65535.0, Is.EqualTo(300).Within(0.5));
         }
 
         [Test]

@@ -17,10 +17,19 @@ namespace GenericHid.Tests
     {
         const string FakeWindow = "hwnd=0x5157000";
 
-        [Test]
-        public void WirelessMouseIsFoundByItsTwoCollectionsAndPutInItsMode()
+        [TestCase(null)]
+        [TestCase("1")]
+        public void WirelessMouseIsFoundByItsTwoCollectionsInEitherOrderAndPutInItsMode(string outputFirst)
         {
-            Start("103a");
+            Environment.SetEnvironmentVariable("HIDSTUB_OUTPUT_FIRST", outputFirst);
+            try
+            {
+                Start("103a");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HIDSTUB_OUTPUT_FIRST", null);
+            }
 
             Assert.That(Get<string>(form, "myDevicePathName"), Does.Contain("pid_103a&col02"));
             Assert.That(Get<string>(form, "myDevicePathOutput"), Does.Contain("pid_103a&col05"));
@@ -138,7 +147,13 @@ namespace GenericHid.Tests
             {
                 Start();
                 Send("02 00 80 00 00 00 00 00");
+                Report(4);
+                // The window pumps no messages meanwhile, as while it joins the reader on a device
+                // change: the reader goes on without waiting for it.
+                Thread.Sleep(500);
+                bool wentOn = Logged.Contains("mouse_event flags=0x20");
                 WaitUntil(() => File.Exists(marker), "the autorun program's file");
+                Assert.That(wentOn, Is.True, "the reader waited for the window");
             }
             finally
             {
